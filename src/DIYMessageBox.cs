@@ -216,13 +216,10 @@ namespace GarroZa
 
                 Bitmap bitmap = svg.Draw();
                 // The render is copied through a PNG stream. Image.FromStream needs its stream to
-                // stay open for the image's lifetime, yet this stream is disposed when the using
-                // block ends.
-                using (MemoryStream stream = new MemoryStream())
-                {
-                    bitmap.Save(stream, ImageFormat.Png);
-                    svgImage = Image.FromStream(stream);
-                }
+                // stay open for the image's lifetime, so this stream is left open with the image.
+                MemoryStream stream = new MemoryStream();
+                bitmap.Save(stream, ImageFormat.Png);
+                svgImage = Image.FromStream(stream);
             }
 
             return svgImage;
