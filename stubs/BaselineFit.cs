@@ -22,14 +22,13 @@ namespace basefit
             }
             for (int r = 0; r < rows; r++)
             {
-                double[] y = new double[count];
-                for (int i = 0; i < count; i++)
-                {
-                    y[i] = data[r, i];
-                }
                 // Each pass fits the row clipped under the previous fit, so peaks don't lift the
                 // baseline.
-                double[] clipped = (double[])y.Clone();
+                double[] clipped = new double[count];
+                for (int i = 0; i < count; i++)
+                {
+                    clipped[i] = data[r, i];
+                }
                 double[] baseline = new double[count];
                 for (int pass = 0; pass < Passes; pass++)
                 {
@@ -42,7 +41,7 @@ namespace basefit
                 }
                 for (int i = 0; i < count; i++)
                 {
-                    data[r, i] = y[i] - baseline[i];
+                    data[r, i] -= baseline[i];
                 }
             }
             return new MWNumericArray(data);

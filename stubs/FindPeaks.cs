@@ -23,7 +23,7 @@ namespace autofindpeaks
                 y[i] = row[0, i];
             }
             int window = (int)Scalar(slopeWindow), half = (int)Scalar(halfW);
-            double minHeight = Scalar(minH), minProminence = Scalar(prom);
+            double minHeight = Scalar(minH), minProminence = Scalar(prom), share = Scalar(ThP);
 
             // Slope after each sample, smoothed over window points.
             double[] slope = new double[n - 1];
@@ -39,20 +39,17 @@ namespace autofindpeaks
                 if (slope[i - 1] > 0 && slope[i] <= 0)
                 {
                     // The turn of the smoothed slope lies near the top; the top is the highest
-                    // sample within half samples.
-                    int top = i;
-                    for (int j = Math.Max(0, i - half); j <= Math.Min(n - 1, i + half); j++)
-                    {
-                        if (y[j] > y[top]) top = j;
-                    }
-                    if (!found.Contains(top) && IsHighest(y, top, half) && y[top] >= minHeight && Prominence(y, top) >= minProminence)
+                    // sample within half samples, and is kept when none within half samples of
+                    // it stands higher.
+                    int top = Top(y, i, half);
+                    if (!found.Contains(top) && y[Top(y, top, half)] == y[top] && y[top] >= minHeight && Prominence(y, top) >= minProminence)
                     {
                         found.Add(top);
                     }
                 }
             }
             double tallest = found.Count > 0 ? found.Max(p => y[p]) : 0;
-            found = found.Where(p => y[p] >= Scalar(ThP) * tallest).OrderBy(p => p).ToList();
+            found = found.Where(p => y[p] >= share * tallest).OrderBy(p => p).ToList();
 
             double[,] peaks = new double[found.Count, 5];
             for (int k = 0; k < found.Count; k++)
@@ -75,13 +72,15 @@ namespace autofindpeaks
             return ((MWNumericArray)value).ToArray()[0, 0];
         }
 
-        private static bool IsHighest(double[] y, int p, int half)
+        // The first of the highest samples within half samples of i.
+        private static int Top(double[] y, int i, int half)
         {
-            for (int j = Math.Max(0, p - half); j <= Math.Min(y.Length - 1, p + half); j++)
+            int top = i;
+            for (int j = Math.Max(0, i - half); j <= Math.Min(y.Length - 1, i + half); j++)
             {
-                if (y[j] > y[p]) return false;
+                if (y[j] > y[top]) top = j;
             }
-            return true;
+            return top;
         }
 
         // Height above the higher of the two lowest points between the peak and higher ground
