@@ -24,6 +24,7 @@ namespace GarroZa
             // Width-1 and Height-1 are needed because DrawRectangle includes its right and bottom
             // edges; without them those two sides would be clipped off.
             e.Graphics.DrawRectangle(p, 0, 0, this.ClientSize.Width - 1, this.ClientSize.Height - 1);
+            p.Dispose();
         }
     }
 }

@@ -244,6 +244,8 @@ namespace GarroZa
             {
                 list_temp.Add(ele);
             }
+            BaselineFit.Dispose();
+            FindPeaks.Dispose();
             
             yr = arraycopy(result_temp);
             position = listToArrary(list_temp);
@@ -362,6 +364,7 @@ namespace GarroZa
             {
                 list_temp.Add(ele);
             }
+            FindPeaks.Dispose();
 
             yr = arraycopy(result_temp);
             position = listToArrary(list_temp);

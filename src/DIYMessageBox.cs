@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using GarroZa.Properties;
 using Svg;
 using System.IO;
+using System.Globalization;
 
 namespace GarroZa
 {
@@ -180,7 +181,6 @@ namespace GarroZa
 
                 string xmlDesc = svg.ToString();
                 string attr = "viewBox=";
-                string end = "\" ";
                 int start = xmlDesc.IndexOf(attr);
                 // The viewBox is read back from the serialized XML and set again explicitly so
                 // that the Width and Height set below scale the drawing into the box. If the value
@@ -188,9 +188,9 @@ namespace GarroZa
                 if (start > 0)
                 {
                     start += attr.Length;
-                    // This assumes a quote followed by a space ends the attribute. If neither is
-                    // found, len is -1 and Substring throws.
-                    int len = xmlDesc.IndexOf(end, start);
+                    // The value ends at the quote that matches the one it opens with, so the
+                    // attribute may also be the last one in its tag.
+                    int len = xmlDesc.IndexOf(xmlDesc[start], start + 1);
                     string srcVal = xmlDesc.Substring(start, len - start);
                     srcVal = srcVal.Replace("\"", string.Empty).Replace("'", string.Empty);
                     if (!string.IsNullOrEmpty(srcVal))
@@ -201,10 +201,10 @@ namespace GarroZa
                             float xice = 0, yice = 0, width_ice = 0, height_ice = 0;
                             // The TryParse results are ignored, so any value that fails to parse
                             // becomes 0.
-                            float.TryParse(rangeArr[0], out xice);
-                            float.TryParse(rangeArr[1], out yice);
-                            float.TryParse(rangeArr[2], out width_ice);
-                            float.TryParse(rangeArr[3], out height_ice);
+                            float.TryParse(rangeArr[0], NumberStyles.Float, CultureInfo.InvariantCulture, out xice);
+                            float.TryParse(rangeArr[1], NumberStyles.Float, CultureInfo.InvariantCulture, out yice);
+                            float.TryParse(rangeArr[2], NumberStyles.Float, CultureInfo.InvariantCulture, out width_ice);
+                            float.TryParse(rangeArr[3], NumberStyles.Float, CultureInfo.InvariantCulture, out height_ice);
 
                             svg.ViewBox = new SvgViewBox(xice, yice, width_ice, height_ice);
                         }
@@ -219,6 +219,7 @@ namespace GarroZa
                 // stay open for the image's lifetime, so this stream is left open with the image.
                 MemoryStream stream = new MemoryStream();
                 bitmap.Save(stream, ImageFormat.Png);
+                bitmap.Dispose();
                 svgImage = Image.FromStream(stream);
             }
 

@@ -209,6 +209,7 @@ namespace GarroZa
             // SelectionColor set with nothing selected applies to the text appended next, so the
             // colour must be set before each AppendText.
             richText.SelectionColor = (Paper_Name == dt.Rows[Paper_Id][1].ToString()) ? color1 : colorX;
+            dt.Rows[Paper_Id][1] = Paper_Name;
             richText.AppendText("Paper_Name = " + Paper_Name + System.Environment.NewLine);
             original_para = original_para + "Paper_Name = " + Paper_Name + "\r\n";
 

@@ -80,6 +80,7 @@ namespace GarroZa.Tests
             Paper_Test paper = new Paper_Test();
             paper.ReadConfig(0, Workbook);
             paper.Paper_Brightness = 80;
+            paper.Paper_Name = "Urine_C";
             paper.ModifyConfig(0, path);
 
             paper.export(path);
@@ -87,6 +88,7 @@ namespace GarroZa.Tests
             Paper_Test loaded = new Paper_Test();
             string listing = loaded.ReadConfig(0, path);
             Assert.Equal(80, loaded.Paper_Brightness);
+            Assert.Equal("Urine_C", loaded.Paper_Name);
             Assert.Contains("Item 1(PRO) Weight_B = 0.8\r\n", listing);
         }
 
