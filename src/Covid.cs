@@ -79,8 +79,7 @@ namespace GarroZa
                     }
 
                 }
-                List<double> list_yr = new List<double>();
-                list_yr = MWArray2Array(bs);
+                List<double> list_yr = MWArray2Array(bs);
 
                 dict_result.Add("intensity", list_temp2_y2);
                 dict_result.Add("position", list_temp2_x1);
@@ -117,13 +116,10 @@ namespace GarroZa
         /// </summary>
         private static List<double> MWArray2Array(MWArray Array_M)
         {
-            double[,] Array_String;
-            List<double> result2;
-            result2 = new List<double>();
-            Array_String = (double[,])((MWNumericArray)Array_M).ToArray();
-            var demo = new double[5];
-            for (int i = 0; i < Array_String.Length; i++)
-                result2.Add(Array_String[0, i]);
+            List<double> result2 = new List<double>();
+            double[,] Array_Double = (double[,])((MWNumericArray)Array_M).ToArray();
+            for (int i = 0; i < Array_Double.Length; i++)
+                result2.Add(Array_Double[0, i]);
             return result2;
 
         }
@@ -146,9 +142,9 @@ namespace GarroZa
             double[] Gi = new double[Image.Width];
             double[] Bi = new double[Image.Width];
 
-            double[] average_i = new double[Image.Width];
             double[] average_r = new double[Image.Width];
             double[] average_g = new double[Image.Width];
+            double[] average_b = new double[Image.Width];
 
             double[,] Raw_Data = new double[3, Image.Width];
 
@@ -170,9 +166,9 @@ namespace GarroZa
                     G[j] = g;
                     B[j] = b;
                 }
-                Ri[i] = R.Sum() / (double)Image.Height; //La=> a:值域 [R:0-255,G:0-255,B:0-255,灰度值:0-255]; L:[亮度=>0代表黑色0% =>255代表白色100%];
-                Gi[i] = G.Sum() / (double)Image.Height;
-                Bi[i] = B.Sum() / (double)Image.Height;
+                Ri[i] = R.Sum() / Image.Height; //La=> a:值域 [R:0-255,G:0-255,B:0-255,灰度值:0-255]; L:[亮度=>0代表黑色0% =>255代表白色100%];
+                Gi[i] = G.Sum() / Image.Height;
+                Bi[i] = B.Sum() / Image.Height;
             }
 
             int k = 0;
@@ -211,9 +207,9 @@ namespace GarroZa
                 // The profile is the mean of the three fitted channels. For example, 30, 60 and 90
                 // give 60.
                 result_temp[i] = (Base_Line[0, i] + Base_Line[1, i] + Base_Line[2, i]) / 3;
-                average_i[i] = 255 - Ri[i];
-                average_r[i] = 255 - Gi[i];
-                average_g[i] = 255 - Bi[i]; //RGB灰度值
+                average_r[i] = 255 - Ri[i];
+                average_g[i] = 255 - Gi[i];
+                average_b[i] = 255 - Bi[i]; //RGB灰度值
             }
 
             /*************計算閾值*************
@@ -248,7 +244,7 @@ namespace GarroZa
             FindPeaks.Dispose();
             
             yr = arraycopy(result_temp);
-            position = listToArrary(list_temp);
+            position = listToArray(list_temp);
         }
 
         /// <summary>
@@ -269,9 +265,9 @@ namespace GarroZa
             double[] Gi = new double[Image.Width];
             double[] Bi = new double[Image.Width];
 
-            double[] average_i = new double[Image.Width];
             double[] average_r = new double[Image.Width];
             double[] average_g = new double[Image.Width];
+            double[] average_b = new double[Image.Width];
 
             // Needs IgG_X - IgC_X - Width_IgG > 0. Its size equals the length of the loop range
             // below, because XR cancels out of both ends.
@@ -294,9 +290,9 @@ namespace GarroZa
                     G[j] = g;
                     B[j] = b;
                 }
-                Ri[i] = R.Sum() / (double)Image.Height; //La=> a:值域 [R:0-255,G:0-255,B:0-255,灰度值:0-255]; L:[亮度=>0代表黑色0% =>255代表白色100%];
-                Gi[i] = G.Sum() / (double)Image.Height;
-                Bi[i] = B.Sum() / (double)Image.Height;
+                Ri[i] = R.Sum() / Image.Height; //La=> a:值域 [R:0-255,G:0-255,B:0-255,灰度值:0-255]; L:[亮度=>0代表黑色0% =>255代表白色100%];
+                Gi[i] = G.Sum() / Image.Height;
+                Bi[i] = B.Sum() / Image.Height;
             }
 
             int k = 0;
@@ -326,9 +322,9 @@ namespace GarroZa
             for (int i = 0; i < Ri.Length; i++)
             {
                 result_temp[i] = (Base_Line[0, i] + Base_Line[1, i] + Base_Line[2, i]) / 3;
-                average_i[i] = 255 - Ri[i];
-                average_r[i] = 255 - Gi[i];
-                average_g[i] = 255 - Bi[i]; //RGB灰度值
+                average_r[i] = 255 - Ri[i];
+                average_g[i] = 255 - Gi[i];
+                average_b[i] = 255 - Bi[i]; //RGB灰度值
             }
             // Covers columns from the end of the control band to the start of the test band,
             // shifted left by XR. Both ends must fall inside 0..Width-1.
@@ -367,14 +363,14 @@ namespace GarroZa
             FindPeaks.Dispose();
 
             yr = arraycopy(result_temp);
-            position = listToArrary(list_temp);
+            position = listToArray(list_temp);
         }
-        private double[] arraycopy(double[] input2)
+        private double[] arraycopy(double[] input)
         {
-            double[] newArray = new double[input2.Length];
-            for (int i = 0; i < input2.Length; i++)
+            double[] newArray = new double[input.Length];
+            for (int i = 0; i < input.Length; i++)
             {
-                newArray[i] = input2[i];
+                newArray[i] = input[i];
             }
             return newArray;
         }
@@ -383,7 +379,7 @@ namespace GarroZa
         /// For example, [a,b,c,d,e] gives [b,c,0,0,0]. Every slot that is not copied stays 0, and a
         /// trailing group of fewer than five is dropped.
         /// </summary>
-        private double[] listToArrary(List<double> input)
+        private double[] listToArray(List<double> input)
         {
             double[] newArray = new double[input.Count];
             for (int i = 0; i < input.Count - 4; i = i + 5)
@@ -405,16 +401,16 @@ namespace GarroZa
             for (int i = 0; i < input.Width; i++)
             {
                 int sum_temp = 0;
-                int ghlf = 0;
+                int sum_gray = 0;
                 for (int j = 0; j < input.Height; j++)
                 {
                     Color originalColor = input.GetPixel(i, j);
 
                     int grayValue = (originalColor.R * 313524 + originalColor.G * 615514 + originalColor.B * 119538) >> 20;
-                    ghlf = ghlf + grayValue;
+                    sum_gray = sum_gray + grayValue;
                     sum_temp = sum_temp + originalColor.R;
                 }
-                result.Add((ghlf / input.Height).ToString());
+                result.Add((sum_gray / input.Height).ToString());
                 result_R.Add((sum_temp / input.Height).ToString());
             }
             File.WriteAllLines("data/gray.txt", result.ToArray());
