@@ -198,15 +198,15 @@ namespace GarroZa
                         var rangeArr = srcVal.Split(' ');
                         if (rangeArr.Length == 4)
                         {
-                            float xice = 0, yice = 0, width_ice = 0, height_ice = 0;
+                            float minX = 0, minY = 0, viewWidth = 0, viewHeight = 0;
                             // The TryParse results are ignored, so any value that fails to parse
                             // becomes 0.
-                            float.TryParse(rangeArr[0], NumberStyles.Float, CultureInfo.InvariantCulture, out xice);
-                            float.TryParse(rangeArr[1], NumberStyles.Float, CultureInfo.InvariantCulture, out yice);
-                            float.TryParse(rangeArr[2], NumberStyles.Float, CultureInfo.InvariantCulture, out width_ice);
-                            float.TryParse(rangeArr[3], NumberStyles.Float, CultureInfo.InvariantCulture, out height_ice);
+                            float.TryParse(rangeArr[0], NumberStyles.Float, CultureInfo.InvariantCulture, out minX);
+                            float.TryParse(rangeArr[1], NumberStyles.Float, CultureInfo.InvariantCulture, out minY);
+                            float.TryParse(rangeArr[2], NumberStyles.Float, CultureInfo.InvariantCulture, out viewWidth);
+                            float.TryParse(rangeArr[3], NumberStyles.Float, CultureInfo.InvariantCulture, out viewHeight);
 
-                            svg.ViewBox = new SvgViewBox(xice, yice, width_ice, height_ice);
+                            svg.ViewBox = new SvgViewBox(minX, minY, viewWidth, viewHeight);
                         }
                     }
                 }
