@@ -202,10 +202,8 @@ namespace GarroZa
             // Each value is shown black when it matches the table cell and red when it differs, so
             // edits made since loading stand out.
             RichTextBox richText = new RichTextBox();
-            Color color1 = new Color();
-            Color colorX = new Color();
-            color1 = System.Drawing.Color.Black;
-            colorX = System.Drawing.Color.Red;
+            Color color1 = Color.Black;
+            Color colorX = Color.Red;
             // SelectionColor set with nothing selected applies to the text appended next, so the
             // colour must be set before each AppendText.
             richText.SelectionColor = (Paper_Name == dt.Rows[Paper_Id][1].ToString()) ? color1 : colorX;
